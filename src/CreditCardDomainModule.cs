@@ -2,7 +2,6 @@ using QuaviNia.XTime.CreditCard;
 using QuaviNia.XTime.Site;
 using Volo.Abp.Domain;
 using Volo.Abp.Modularity;
-using QuaviNia.XTime.Common;
 
 namespace QuaviNia.XTime.CreditCard;
 

@@ -38,8 +38,10 @@ namespace QuaviNia.XTime.CreditCard.Card.Manager
             )
         {
             // The empty Guids and Shelve status are placeholders. The steps below overwrite them,
-            // and the status argument replaces Shelve.
+            // and the status argument replaces Shelve. PeriodValidity starts equal to CreateDate,
+            // which SetStatus reads as "no expiry set yet".
             var model = new UserCards(GuidGenerator.Create(), Guid.Empty, Guid.Empty, Guid.Empty, Guid.Empty, DateTime.Now, UserCardStatus.Shelve);
+            model.PeriodValidity = model.CreateDate;
 
            
             await SetCardId(model, cardId).ConfigureAwait(false);

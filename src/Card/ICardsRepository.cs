@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace QuaviNia.XTime.CreditCard.Card
+{
+    public interface ICardsRepository : IRepository<Cards, Guid>
+    {
+    }
+}
