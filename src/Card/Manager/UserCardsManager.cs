@@ -117,9 +117,7 @@ namespace QuaviNia.XTime.CreditCard.Card.Manager
            
             // An enum can hold any integer by a cast. This rejects values that have no name, so
             // the switch below never sees them.
-            var check = System.Enum.IsDefined(typeof(UserCardStatus), status);
-
-            if (!check)
+            if (!System.Enum.IsDefined(typeof(UserCardStatus), status))
             {
                 throw new BusinessException("{0}参数错误", nameof(status));
             }
