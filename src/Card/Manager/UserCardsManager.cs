@@ -91,16 +91,16 @@ namespace QuaviNia.XTime.CreditCard.Card.Manager
                 throw new BusinessException("{0}不存在。", nameof(cardId));
             }
 
-            var model = await _cardsRepository.GetAsync(cardId).ConfigureAwait(false);
+            var card = await _cardsRepository.GetAsync(cardId).ConfigureAwait(false);
 
-            if (model == null)
+            if (card == null)
             {
                 throw new BusinessException("{0}不存在。", nameof(cardId));
             }
 
-            userCards.ChannelId = model.ChannelId;
-            userCards.SiteId = model.SiteId;
-            userCards.CardId = model.Id;
+            userCards.ChannelId = card.ChannelId;
+            userCards.SiteId = card.SiteId;
+            userCards.CardId = card.Id;
 
         }
 
